@@ -13,7 +13,7 @@ namespace LogParserWeb.Core.Actions
             switch (actionName.Trim().ToLower())
             {
                 case "eventlog":
-                    return new EventLogAction();
+                    return new IISW3CLogAction();
                 default:
                     return null;
             }
