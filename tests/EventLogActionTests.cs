@@ -32,6 +32,9 @@ namespace LogParserWeb.Tests
             AddRow(ds, "Alpha", 2, 200, "Disk");
             AddRow(ds, "Alpha", 3, 100, "Net");
             AddRow(ds, "Beta", 4, 100, "Disk");
+            AddRow(ds, "Gamma", 5, 100, "Disk");
+            AddRow(ds, "Gamma", 6, 100, "Disk");
+            ds.EventLog.Rows[5]["TimeGenerated"] = DBNull.Value;
             new DBEventLog("LogParserWeb").SaveEvents(ds);
 
             JObject grid = Execute(" EventLog ", new NameValueCollection {
@@ -52,22 +55,12 @@ namespace LogParserWeb.Tests
             grid = Execute("eventlog", new NameValueCollection { { "source", "Alpha" }, { "sourceName", "O'Brien" } });
             Assert.Equal("0", (string)grid["records"]);
 
-            Assert.Null(ActionFactory.Create("nosuchaction"));
-        }
-
-        [Fact]
-        public void RowsTheParserCannotReadAreCountedButLeftOut()
-        {
-            TestStore.ResetDatabase();
-            LogParserDS ds = new LogParserDS();
-            AddRow(ds, "Alpha", 1, 100, "Disk");
-            AddRow(ds, "Alpha", 2, 100, "Disk");
-            ds.EventLog.Rows[1]["TimeGenerated"] = DBNull.Value;
-            new DBEventLog("LogParserWeb").SaveEvents(ds);
-
-            JObject grid = Execute("eventlog", new NameValueCollection { { "source", "Alpha" } });
+            // A row that the parser can't read is counted but left out of the page.
+            grid = Execute("eventlog", new NameValueCollection { { "source", "Gamma" } });
             Assert.Equal("2", (string)grid["records"]);
-            Assert.Equal("1", (string)grid["rows"].Single()["cell"][1]);
+            Assert.Equal("5", (string)grid["rows"].Single()["cell"][1]);
+
+            Assert.Null(ActionFactory.Create("nosuchaction"));
         }
     }
 }
