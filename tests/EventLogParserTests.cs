@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Data;
+using System.Data.Common;
 using System.Diagnostics;
 using LogParserWeb.Data;
 using Xunit;
@@ -35,6 +36,12 @@ namespace LogParserWeb.Tests
             parser.RefreshEvents("NoSuch" + log);
             Assert.Equal(3, db.GetCount(null));
             Assert.Equal("Stopped", db.GetEvents("RecordNumber = 3").EventLog.Rows[0]["Message"]);
+
+            // A row that fails to insert (a RowNumber already stored) saves none of its dataset.
+            LogParserDS copy = db.GetEvents(null);
+            copy.EventLog.Rows[0]["RowNumber"] = DBNull.Value;
+            Assert.ThrowsAny<DbException>(() => db.SaveEvents(copy));
+            Assert.Equal(3, db.GetCount(null));
         }
     }
 }

@@ -70,6 +70,7 @@ namespace LogParserWeb.Data
             reccNo = null;
             DB_LAST_ERROR = 1;
             DB_LAST_ERROR_MESSAGE = ex.ToString();
+            throw;
           }
         }
       }
@@ -119,6 +120,7 @@ namespace LogParserWeb.Data
             reccCount = -1;
             DB_LAST_ERROR = 1;
             DB_LAST_ERROR_MESSAGE = ex.ToString();
+            throw;
           }
         }
       }
@@ -174,6 +176,7 @@ namespace LogParserWeb.Data
                 {
                     DB_LAST_ERROR = 1;
                     DB_LAST_ERROR_MESSAGE = ex.ToString();
+                    throw;
                 }
 
             }
@@ -246,6 +249,7 @@ namespace LogParserWeb.Data
           {
             DB_LAST_ERROR = 1;
             DB_LAST_ERROR_MESSAGE = ex.ToString();
+            throw;
           }
         }
       }
@@ -315,12 +319,13 @@ namespace LogParserWeb.Data
                 cmd.CommandType = CommandType.Text;
 
                 // Execut the command and check the result. 
-                effectedRows = cmd.ExecuteNonQuery();
+                effectedRows += cmd.ExecuteNonQuery();
               }
               catch (Exception ex)
               {
                 DB_LAST_ERROR = 1;
                 DB_LAST_ERROR_MESSAGE = ex.ToString();
+                throw;
               }
             }
           }
