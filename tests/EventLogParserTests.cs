@@ -37,7 +37,8 @@ namespace LogParserWeb.Tests
             Assert.Equal(3, db.GetCount(null));
             Assert.Equal("Stopped", db.GetEvents("RecordNumber = 3").EventLog.Rows[0]["Message"]);
 
-            // A row that fails to insert (a RowNumber already stored) saves none of its dataset.
+            // The first row gets a new RowNumber and inserts, the next (a RowNumber already stored)
+            // fails: none of the dataset stays.
             LogParserDS copy = db.GetEvents(null);
             copy.EventLog.Rows[0]["RowNumber"] = DBNull.Value;
             Assert.ThrowsAny<DbException>(() => db.SaveEvents(copy));
